@@ -1,0 +1,4 @@
+// A stand-in for Unity's TextMesh Pro (TMPro): only what the project calls. It draws nothing.
+namespace TMPro;
+
+public class TextMeshProUGUI : UnityEngine.MonoBehaviour { public string text; }
