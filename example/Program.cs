@@ -39,7 +39,7 @@ public static class Program
         Console.WriteLine($"rows left: {Rows.childCount}, texts loaded: {LangManager.Instance.IsInitialized()}");
     }
 
-    // Serialized fields set in their order, as the scene file does, then Awake.
+    // Wired as the scene file does, then Awake.
     public static List<GameObject> BuildScene(string dataFolder, int language)
     {
         var scene = new List<GameObject>();

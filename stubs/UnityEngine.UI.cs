@@ -1,4 +1,4 @@
-// A stand-in for Unity's UI (UnityEngine.UI): only what the project calls. It draws nothing.
+// A stand-in for Unity's UI (UnityEngine.UI): only what the project calls.
 using System;
 
 namespace UnityEngine.UI;

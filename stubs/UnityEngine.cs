@@ -15,7 +15,7 @@ public class Object
 {
     public static implicit operator bool(Object o) => o != null;
 
-    // Fields that pointed at the original's components point at the copies.
+    // Fields pointing at the original's parts point at the copies'.
     public static GameObject Instantiate(GameObject original, Transform parent)
     {
         var copy = new GameObject();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using P = Program;
 
-// The example's run in French; the stand-in keeps static state, so these tests run in turn.
+// The stand-in keeps static state: these tests run in turn.
 public class PreviewTests
 {
     static readonly string Data = Path.Combine(AppContext.BaseDirectory, "../../../../example/data");
