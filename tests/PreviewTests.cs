@@ -37,7 +37,7 @@ public class PreviewTests
     public void SnapshotIsTheMainCameraRenderAtScreenSize() => Assert.Contains("snapshot 800x600 Color { r = 0.2, g = 0.4, b = 0.6, a = 1 }, raw image 800x600", Output);
 
     [Fact]
-    public void OrganisationImageIsItsFileOrElseThePlayerImageWithoutDescription()
+    public void OrganisationSlotTakesThePlayerImageWithoutItsOwnAndADescription()
     {
         P.Start(P.BuildScene(Data, 1));
         var preview = JsonUtility.FromJson<ModelPreview>(File.ReadAllText(Path.Combine(Data, "preview.json")));
