@@ -10,8 +10,8 @@ using UnityEngine.UI;
 public static class Program
 {
     public static SequencesSelectionViewPreview Selection;
-    public static Transform Rows;
-    public static Button Play;
+    static Transform _rows;
+    static Button _play;
     static List<Button> _languages;
     static LanguesChangerView _switcher;
 
@@ -24,11 +24,11 @@ public static class Program
         Start(BuildScene(args[0], args.Length > 1 ? int.Parse(args[1]) : 0));
         for (int frame = 0; frame < 100 && MonoBehaviour.RunFrame(); frame++) { }
         Console.WriteLine(ScreenText());
-        for (int i = 0; i < Rows.childCount; i++)
+        for (int i = 0; i < _rows.childCount; i++)
         {
-            Rows.GetChild(i).GetComponent<SequenceViewPreview>().OnClickOnSequence();
+            _rows.GetChild(i).GetComponent<SequenceViewPreview>().OnClickOnSequence();
         }
-        foreach (var button in _languages.Where(button => _switcher.gameObject.activeSelf).Prepend(Play).Where(button => button.gameObject.activeSelf && button.interactable).ToList())
+        foreach (var button in _languages.Where(button => _switcher.gameObject.activeSelf).Prepend(_play).Where(button => button.gameObject.activeSelf && button.interactable).ToList())
         {
             button.onClick.Invoke();
             Console.WriteLine(ScreenText());
@@ -36,7 +36,7 @@ public static class Program
         var snapshot = Camera.main.GetComponent<SnapshotFreezeCameraView>();
         snapshot.TakeSnapshot(capture => Console.WriteLine($"snapshot {Shown(capture)} {capture.GetPixel(0, 0)}, raw image {Shown(snapshot._rawImage.texture)}"));
         Selection.OnClickOnHome();
-        Console.WriteLine($"rows left: {Rows.childCount}, texts loaded: {LangManager.Instance.IsInitialized()}");
+        Console.WriteLine($"rows left: {_rows.childCount}, texts loaded: {LangManager.Instance.IsInitialized()}");
     }
 
     // Wired as the scene file does, then Awake.
@@ -56,7 +56,7 @@ public static class Program
         Wire(Add<ControlerPreview>(), new GameObject());
         _languages = File.ReadLines(Path.Combine(dataFolder, "texts.csv")).First().Split(';').Skip(1).Select(name => Add<Button>()).ToList();
         Wire(_switcher = Add<LanguesChangerView>(), _languages);
-        Wire(Selection = Add<SequencesSelectionViewPreview>(), Add<LanguageText>(), Add<LanguageText>(), Rows = new GameObject().transform, prefab, new GameObject(), Play = Add<Button>(), _switcher, new GameObject(), Add<Image>(), Add<Image>());
+        Wire(Selection = Add<SequencesSelectionViewPreview>(), Add<LanguageText>(), Add<LanguageText>(), _rows = new GameObject().transform, prefab, new GameObject(), _play = Add<Button>(), _switcher, new GameObject(), Add<Image>(), Add<Image>());
         Wire(Add<ViewPreview>(), dataFolder, Selection);
         var camera = Add<Camera>();
         camera.gameObject.tag = "MainCamera";
@@ -70,7 +70,7 @@ public static class Program
 
     public static string ScreenText()
     {
-        var rows = Enumerable.Range(0, Rows.childCount).Select(i => Rows.GetChild(i).GetComponent<SequenceViewPreview>());
+        var rows = Enumerable.Range(0, _rows.childCount).Select(i => _rows.GetChild(i).GetComponent<SequenceViewPreview>());
         return string.Join("\n", rows.Prepend<Component>(Selection).Prepend(ControlerPreview.Instance).Select(view => string.Join(", ", Serialized(view).Select(field => $"{field.Name} {Shown(field.GetValue(view))}"))));
     }
 
