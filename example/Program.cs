@@ -11,7 +11,7 @@ public static class Program
 {
     public static SequencesSelectionViewPreview Selection;
     static Transform _rows;
-    static Button _play;
+    public static Button Play;
     static List<Button> _languages;
     static LanguesChangerView _switcher;
 
@@ -19,16 +19,12 @@ public static class Program
     {
         var size = (args.Length > 2 ? args[2] : "1280x720").Split('x');
         (Screen.width, Screen.height) = (int.Parse(size[0]), int.Parse(size[1]));
-        Messenger.AddListener<string, int>("_ON_CLICK_SCENEMENU_BUTTON_", (path, index) => Console.WriteLine($"_ON_CLICK_SCENEMENU_BUTTON_ {path} {index}"));
-        Messenger.AddListener("_ON_CLICK_HOME_BUTTON_", () => Console.WriteLine("_ON_CLICK_HOME_BUTTON_"));
+        Messenger.AddListener<string, int>("_ON_CLICK_SCENEMENU_BUTTON_", (path, index) => Console.WriteLine($"scene {path} {index}"));
+        Messenger.AddListener("_ON_CLICK_HOME_BUTTON_", () => Console.WriteLine("home"));
         Start(BuildScene(args[0], args.Length > 1 ? int.Parse(args[1]) : 0));
-        for (int frame = 0; frame < 100 && MonoBehaviour.RunFrame(); frame++) { }
         Console.WriteLine(ScreenText());
-        for (int i = 0; i < _rows.childCount; i++)
-        {
-            _rows.GetChild(i).GetComponent<SequenceViewPreview>().OnClickOnSequence();
-        }
-        foreach (var button in _languages.Where(button => _switcher.gameObject.activeSelf).Prepend(_play).Where(button => button.gameObject.activeSelf && button.interactable).ToList())
+        Rows().ForEach(row => row.OnClickOnSequence());
+        foreach (var button in _languages.Where(button => _switcher.gameObject.activeSelf).Prepend(Play).Where(button => Shown(button) == "shown").ToList())
         {
             button.onClick.Invoke();
             Console.WriteLine(ScreenText());
@@ -39,7 +35,6 @@ public static class Program
         Console.WriteLine($"rows left: {_rows.childCount}, texts loaded: {LangManager.Instance.IsInitialized()}");
     }
 
-    // Wired as the scene file does, then Awake.
     public static List<GameObject> BuildScene(string dataFolder, int language)
     {
         var scene = new List<GameObject>();
@@ -56,7 +51,7 @@ public static class Program
         Wire(Add<ControlerPreview>(), new GameObject());
         _languages = File.ReadLines(Path.Combine(dataFolder, "texts.csv")).First().Split(';').Skip(1).Select(name => Add<Button>()).ToList();
         Wire(_switcher = Add<LanguesChangerView>(), _languages);
-        Wire(Selection = Add<SequencesSelectionViewPreview>(), Add<LanguageText>(), Add<LanguageText>(), _rows = new GameObject().transform, prefab, new GameObject(), _play = Add<Button>(), _switcher, new GameObject(), Add<Image>(), Add<Image>());
+        Wire(Selection = Add<SequencesSelectionViewPreview>(), Add<LanguageText>(), Add<LanguageText>(), _rows = new GameObject().transform, prefab, new GameObject(), Play = Add<Button>(), _switcher, new GameObject(), Add<Image>(), Add<Image>());
         Wire(Add<ViewPreview>(), dataFolder, Selection);
         var camera = Add<Camera>();
         camera.gameObject.tag = "MainCamera";
@@ -68,11 +63,9 @@ public static class Program
 
     public static void Start(List<GameObject> scene) => scene.ForEach(gameObject => gameObject.SendMessage("Start"));
 
-    public static string ScreenText()
-    {
-        var rows = Enumerable.Range(0, _rows.childCount).Select(i => _rows.GetChild(i).GetComponent<SequenceViewPreview>());
-        return string.Join("\n", rows.Prepend<Component>(Selection).Prepend(ControlerPreview.Instance).Select(view => string.Join(", ", Serialized(view).Select(field => $"{field.Name} {Shown(field.GetValue(view))}"))));
-    }
+    public static string ScreenText() => string.Join("\n", Rows().Prepend<Component>(Selection).Prepend(ControlerPreview.Instance).Select(view => string.Join(", ", Serialized(view).Select(field => $"{field.Name} {Shown(field.GetValue(view))}"))));
+
+    static List<SequenceViewPreview> Rows() => Enumerable.Range(0, _rows.childCount).Select(i => _rows.GetChild(i).GetComponent<SequenceViewPreview>()).ToList();
 
     static string Shown(object part) => part switch
     {
@@ -87,11 +80,5 @@ public static class Program
 
     static List<FieldInfo> Serialized(object view) => view.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(field => field.IsDefined(typeof(SerializeField))).ToList();
 
-    static void Wire(object view, params object[] values)
-    {
-        for (int i = 0; i < values.Length; i++)
-        {
-            Serialized(view)[i].SetValue(view, values[i]);
-        }
-    }
+    static void Wire(object view, params object[] values) => Serialized(view).Zip(values).ToList().ForEach(pair => pair.First.SetValue(view, pair.Second));
 }

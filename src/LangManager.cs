@@ -8,21 +8,16 @@ public class LangManager : MonoBehaviour
     public static LangManager Instance;
 
     Dictionary<string, string[]> _texts;
-    int _languageCount;
     int _currentLanguage;
 
     void Awake() => Instance = this;
 
-    public void LoadDictionnarie(string path)
-    {
-        var lines = File.ReadAllLines(path);
-        _languageCount = lines[0].Split(';').Length - 1;
-        _texts = lines.Skip(1).Select(line => line.Split(';')).ToDictionary(cells => cells[0]);
-    }
+    // The first line, of id "id", names the languages.
+    public void LoadDictionnarie(string path) => _texts = File.ReadLines(path).Select(line => line.Split(';')).ToDictionary(cells => cells[0]);
 
     public bool IsInitialized() => _texts != null;
 
-    public List<bool> GetCurrentDictionnarieLanguageAvailable(string id) => Enumerable.Range(0, _languageCount).Select(language => GetText(id, language) != string.Empty).ToList();
+    public List<bool> GetCurrentDictionnarieLanguageAvailable(string id) => Enumerable.Range(0, _texts["id"].Length - 1).Select(language => GetText(id, language) != "").ToList();
 
     public void ChangeCurrentLanguage(int index)
     {
@@ -38,8 +33,5 @@ public class LangManager : MonoBehaviour
         _currentLanguage = 0;
     }
 
-    string GetText(string id, int language)
-    {
-        return id != null && _texts != null && _texts.TryGetValue(id, out var cells) && language + 1 < cells.Length ? cells[language + 1] : string.Empty;
-    }
+    string GetText(string id, int language) => id != null && _texts != null && _texts.TryGetValue(id, out var cells) && language + 1 < cells.Length ? cells[language + 1] : "";
 }

@@ -12,12 +12,12 @@ public class ModelSceneMarker
     public string m_sequenceDescription;
     public ModelSceneMarkerTexture m_sequenceImage;
 
-    public string CheckPlayerProjectName() => m_playerProjectName ?? string.Empty;
-    public string CheckPlayerTitle() => m_playerTitle ?? string.Empty;
-    public string CheckPlayerDescription() => m_playerDescription ?? string.Empty;
+    public string CheckPlayerProjectName() => m_playerProjectName ?? "";
+    public string CheckPlayerTitle() => m_playerTitle ?? "";
+    public string CheckPlayerDescription() => m_playerDescription ?? "";
     public ModelSceneMarkerTexture CheckPlayerImage() => m_playerImage ?? new ModelSceneMarkerTexture();
-    public string CheckSequenceProjectName() => m_sequenceProjectName ?? string.Empty;
-    public string CheckSequenceTitle() => m_sequenceTitle ?? string.Empty;
-    public string CheckSequenceDescription() => m_sequenceDescription ?? string.Empty;
+    public string CheckSequenceProjectName() => m_sequenceProjectName ?? "";
+    public string CheckSequenceTitle() => m_sequenceTitle ?? "";
+    public string CheckSequenceDescription() => m_sequenceDescription ?? "";
     public ModelSceneMarkerTexture CheckSequenceImage() => m_sequenceImage;
 }

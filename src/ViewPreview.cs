@@ -24,10 +24,7 @@ public class ViewPreview : AbstractView
 
     public void LoadSpriteWithName(string name, Action<Texture2D> callback) => LoadTexture(Path.Combine(_dataFolder, name), callback);
 
-    public void LoadSpriteProjectWithName(string name, Action<Texture2D> callback)
-    {
-        LoadTexture(Path.Combine(_dataFolder, m_preview.m_defaultStatePoi.m_sceneMarkerModel.CheckPlayerProjectName(), name), callback);
-    }
+    public void LoadSpriteProjectWithName(string name, Action<Texture2D> callback) => LoadTexture(Path.Combine(_dataFolder, m_preview.m_defaultStatePoi.m_sceneMarkerModel.CheckPlayerProjectName(), name), callback);
 
     public void CleanPrefab() => _sequencesSelection.DestroyExisitingSequences();
 

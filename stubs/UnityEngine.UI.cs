@@ -9,7 +9,7 @@ public class RawImage : MonoBehaviour { public Texture texture; }
 public class Button : MonoBehaviour
 {
     public bool interactable = true;
-    public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    public ButtonClickedEvent onClick = new();
 
     public class ButtonClickedEvent
     {

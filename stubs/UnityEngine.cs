@@ -1,6 +1,5 @@
-// A stand-in for Unity (UnityEngine): only what the project calls. It draws nothing.
+// A stand-in for Unity (UnityEngine): only what the project calls. It draws only a camera's background, in one colour.
 using System;
-using System.Buffers.Binary;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +48,7 @@ public class GameObject : Object
     public string tag;
     public bool activeSelf = true;
     public Transform transform;
-    internal List<Component> components = new List<Component>();
+    internal List<Component> components = new();
 
     public GameObject() => transform = new Transform { gameObject = this };
     public void SetActive(bool value) => activeSelf = value;
@@ -79,7 +78,7 @@ public class Component : Object
 public class Transform : Component
 {
     Transform _parent;
-    List<Transform> _children = new List<Transform>();
+    List<Transform> _children = new();
     public int childCount => _children.Count;
     public Transform GetChild(int index) => _children[index];
 
@@ -93,7 +92,7 @@ public class Transform : Component
 
 public class MonoBehaviour : Component
 {
-    static List<IEnumerator> _waiting = new List<IEnumerator>();
+    static List<IEnumerator> _waiting = new();
 
     public void StartCoroutine(IEnumerator routine)
     {
@@ -103,12 +102,8 @@ public class MonoBehaviour : Component
         }
     }
 
-    // The host's frame: resumes each waiting routine once; true while one still waits.
-    public static bool RunFrame()
-    {
-        _waiting = _waiting.Where(routine => routine.MoveNext()).ToList();
-        return _waiting.Count > 0;
-    }
+    // The host's frame: resumes each waiting routine.
+    public static void RunFrame() => _waiting = _waiting.Where(routine => routine.MoveNext()).ToList();
 }
 
 public class WaitForEndOfFrame { }
@@ -125,7 +120,6 @@ public class Sprite : Object
     public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
 }
 
-// Every pixel has one colour: nothing but a camera's background is drawn.
 public class Texture : Object
 {
     public int width, height;
@@ -135,16 +129,12 @@ public class Texture : Object
 public class Texture2D : Texture
 {
     public Texture2D(int width, int height, TextureFormat format = 0, bool mipChain = true) => (this.width, this.height) = (width, height);
-    public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) => color = RenderTexture.active ? RenderTexture.active.color : default;
+    public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) => color = RenderTexture.active?.color ?? default;
     public void Apply() { }
     public Color GetPixel(int x, int y) => color;
 
     // The size from a PNG's header; no pixels.
-    public bool LoadImage(byte[] data)
-    {
-        (width, height) = (BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20)));
-        return true;
-    }
+    public void LoadImage(byte[] data) => (width, height) = (data[18] << 8 | data[19], data[22] << 8 | data[23]);
 }
 
 public class RenderTexture : Texture
@@ -157,7 +147,7 @@ public class RenderTexture : Texture
 
 public class Camera : Component
 {
-    static List<Camera> _cameras = new List<Camera>();
+    static List<Camera> _cameras = new();
     public RenderTexture targetTexture;
     public Color backgroundColor;
     public Camera() => _cameras.Add(this);
