@@ -129,7 +129,7 @@ public class Texture : Object
 public class Texture2D : Texture
 {
     public Texture2D(int width, int height, TextureFormat format = 0, bool mipChain = true) => (this.width, this.height) = (width, height);
-    public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) => color = RenderTexture.active?.color ?? default;
+    public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) => color = RenderTexture.active.color;
     public void Apply() { }
     public Color GetPixel(int x, int y) => color;
 
@@ -153,13 +153,7 @@ public class Camera : Component
     public Camera() => _cameras.Add(this);
     public static Camera main => _cameras.FindLast(camera => camera.gameObject.tag == "MainCamera");
 
-    public void Render()
-    {
-        if (targetTexture)
-        {
-            targetTexture.color = backgroundColor;
-        }
-    }
+    public void Render() => targetTexture.color = backgroundColor;
 }
 
 public static class JsonUtility
