@@ -55,6 +55,10 @@ public class SnapshotFreezeCameraView : MonoBehaviour
     {
         // Sized to the current screen with a 24-bit depth buffer. Call again after a resolution
         // change.
+        if (_renderTexture)
+        {
+            _renderTexture.Release();
+        }
         _renderTexture = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
         _renderTexture.useMipMap = false;
         _renderTexture.antiAliasing = 1;

@@ -143,6 +143,7 @@ public class RenderTexture : Texture
     public bool useMipMap;
     public int antiAliasing;
     public RenderTexture(int width, int height, int depth, RenderTextureFormat format) => (this.width, this.height) = (width, height);
+    public void Release() { }
 }
 
 public class Camera : Component
