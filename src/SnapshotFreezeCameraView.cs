@@ -25,10 +25,10 @@ public class SnapshotFreezeCameraView : MonoBehaviour
     public void TakeSnapshot(System.Action<Texture2D> onSnapshotDone)
     {
         // Runs synchronously: the callback fires before this returns.
-        TakeSnapshotCoroutine(onSnapshotDone);
+        CaptureSnapshot(onSnapshotDone);
     }
 
-    private void TakeSnapshotCoroutine(System.Action<Texture2D> onSnapshotDone)
+    private void CaptureSnapshot(System.Action<Texture2D> onSnapshotDone)
     {
         RenderTexture.active = _renderTexture;
         _camera.targetTexture = _renderTexture;
