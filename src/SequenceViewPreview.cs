@@ -21,12 +21,11 @@ public class SequenceViewPreview : MonoBehaviour
         var sequenceImage = poi.m_sceneMarkerModel.CheckSequenceImage();
         if (sequenceImage != null)
         {
-            string spriteName = sequenceImage.m_spriteName;
             // The sprite is only requested for a non-null URL that doesn't end in "/" or "null".
             // Otherwise the prefab's own image stays.
             if (sequenceImage.m_url != null && !sequenceImage.m_url.EndsWith("/") && !sequenceImage.m_url.EndsWith("null"))
             {
-                ViewPreview.Instance.LoadSpriteWithName(spriteName, SetImageWithTexture);
+                ViewPreview.Instance.LoadSpriteWithName(sequenceImage.m_spriteName, SetImageWithTexture);
             }
         }
 
